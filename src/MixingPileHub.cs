@@ -38,6 +38,7 @@ namespace Zalvotia.Ics.MixingPile
 
         public async Task Register(List<Guid> equipmentIds)
         {
+            await ClearGroupAsync();
             foreach (var equipmentId in equipmentIds)
             {
                 var groupName = equipmentId.ToString();
