@@ -40,7 +40,6 @@ public class MixingPileSignalRModule : AbpModule
     public override void OnPostApplicationInitialization(ApplicationInitializationContext context)
     {
         var app = context.GetApplicationBuilder();
-        var env = context.GetEnvironment();
 
         app.UseConfiguredEndpoints(endpoints =>
         {

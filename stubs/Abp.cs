@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.AspNetCore.SignalR;
@@ -27,11 +26,6 @@ namespace Microsoft.AspNetCore.Builder
         public static IApplicationBuilder GetApplicationBuilder(this ApplicationInitializationContext context)
         {
             return context.ServiceProvider.GetRequiredService<IObjectAccessor<IApplicationBuilder>>().Value;
-        }
-
-        public static IWebHostEnvironment GetEnvironment(this ApplicationInitializationContext context)
-        {
-            return context.ServiceProvider.GetRequiredService<IWebHostEnvironment>();
         }
 
         public static IApplicationBuilder UseConfiguredEndpoints(this IApplicationBuilder app, Action<IEndpointRouteBuilder> configure)
