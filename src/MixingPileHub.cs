@@ -26,10 +26,10 @@ namespace Zalvotia.Ics.MixingPile
 
         private async Task ClearGroupAsync()
         {
-            _cache.TryRemove(Context.ConnectionId, out var groupName);
-            if (groupName != null)
+            _cache.TryRemove(Context.ConnectionId, out var groupNames);
+            if (groupNames != null)
             {
-                foreach (var g in groupName)
+                foreach (var g in groupNames)
                 {
                     await Groups.RemoveFromGroupAsync(Context.ConnectionId, g);
                 }
